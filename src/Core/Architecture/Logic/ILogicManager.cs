@@ -1,0 +1,8 @@
+namespace ElleLia.Core.Architecture.Logic
+{
+    public interface ILogicManager<TContainer>
+    {
+        void InitializeElement();
+        void DisposeElement();
+    }
+}

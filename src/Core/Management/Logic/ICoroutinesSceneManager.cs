@@ -1,0 +1,6 @@
+namespace ElleLia.Core.Management.Logic
+{
+    public interface ICoroutinesSceneManager
+    {
+    }
+}

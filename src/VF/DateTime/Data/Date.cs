@@ -1,0 +1,4 @@
+namespace ElleLia.VF.DateTime.Data
+{
+    public record struct Date(WeekDay WeekDay);
+}

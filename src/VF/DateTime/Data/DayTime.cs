@@ -1,0 +1,4 @@
+namespace ElleLia.VF.DateTime.Data
+{
+    public record struct DayTime(int Hour);
+}

@@ -1,0 +1,13 @@
+namespace ElleLia.VF.DateTime.Data
+{
+    public enum WeekDay
+    {
+        Monday = 1,
+        Tuesday,
+        Wednesday,
+        Thursday,
+        Friday,
+        Saturday,
+        Sunday
+    }
+}

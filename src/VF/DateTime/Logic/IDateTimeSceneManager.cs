@@ -1,0 +1,8 @@
+namespace ElleLia.VF.DateTime.Logic
+{
+    public interface IDateTimeSceneManager
+    {
+        Calendar Calendar { get; }
+        Day Day { get; }
+    }
+}
