@@ -124,29 +124,29 @@ namespace ElleLia.VF.Events.Logic
             if (_wasEventRandomizedThisWeek || _isEventQueued)
                 return;
             
-            var currentMaxRndInt = 0f;
+            var currentMaxPoolValue = 0f;
             
             // Builds back-to-back ranges on one number line. With weights 2 and 3, the ranges are
             // [0,2] and [2,5]. Every weight then grows by its increase, so events that are not
             // picked become more likely over the weeks.
             foreach (var scheme in _config.Events)
             {
-                scheme.MinPoolValue = currentMaxRndInt;
-                currentMaxRndInt += scheme.CurrentWeight;
-                scheme.MaxPoolValue = currentMaxRndInt;
+                scheme.MinPoolValue = currentMaxPoolValue;
+                currentMaxPoolValue += scheme.CurrentWeight;
+                scheme.MaxPoolValue = currentMaxPoolValue;
                 scheme.CurrentWeight += scheme.WeightIncreaseParameter;
             }
                 
             // The no-event weight extends the line. With NoEventPoolWeight 5, a roll of 7 in
             // [0,10) matches no event. A total of zero always gives 0, which lands in the first
             // range.
-            var rndInt = UnityEngine.Random.Range(0f, currentMaxRndInt + _config.NoEventPoolWeight);
+            var rndValue = UnityEngine.Random.Range(0f, currentMaxPoolValue + _config.NoEventPoolWeight);
             
             foreach (var scheme in _config.Events)
             {
                 // Both ends are inclusive, so a roll on a shared edge goes to the earlier scheme
                 // in the list.
-                if (rndInt < scheme.MinPoolValue || rndInt > scheme.MaxPoolValue) continue;
+                if (rndValue < scheme.MinPoolValue || rndValue > scheme.MaxPoolValue) continue;
                     
                 QueueApplicableEvent(scheme);
                 // Only the picked event goes back to its starting weight.
